@@ -100,8 +100,13 @@ public class JobTests
             FrameLoop.RunFrame();
         }
         Assert.Equal("Bucket score: 4.5 x 2 = 9", Text("Bucket Score"));
+        FrameLoop.RunFrame(0.06f);
+        Assert.Equal("Bucket score: 4.5 x 2 = 9", Text("Bucket Score"));
+        FrameLoop.RunFrame(0.01f);
+        FrameLoop.RunFrame(0.01f);
+        Assert.Equal("Bucket score: 4.5 x 2 = 9", Text("Bucket Score"));
         Press("Fire2");
-        FrameLoop.RunFrame();
+        FrameLoop.RunFrame(0.06f);
         Assert.Equal("Score: 9", Text("Score"));
         Assert.All(packages, p => Assert.False(p.activeSelf));
     }

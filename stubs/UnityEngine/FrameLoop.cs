@@ -10,6 +10,8 @@ namespace UnityEngine
     {
         internal static readonly List<Component> components = new List<Component>();
         static readonly List<Routine> routines = new List<Routine>();
+        static float fixedTime;
+        static float frameTime;
 
         class Routine
         {
@@ -20,19 +22,28 @@ namespace UnityEngine
 
         public static void RunFrame()
         {
+            RunFrame(Time.fixedDeltaTime);
+        }
+
+        public static void RunFrame(float deltaTime)
+        {
+            frameTime = deltaTime;
             foreach (var behaviour in Active<MonoBehaviour>().Where(b => !b.awake))
             {
                 behaviour.awake = true;
                 behaviour.Send("Awake");
             }
-            Broadcast("FixedUpdate");
-            StepPhysics();
-            Resume(wait => wait is WaitForFixedUpdate);
+            for (; fixedTime < Time.time + deltaTime; fixedTime += Time.fixedDeltaTime)
+            {
+                Broadcast("FixedUpdate");
+                StepPhysics();
+                Resume(wait => wait is WaitForFixedUpdate);
+            }
             Broadcast("Update");
             Resume(wait => wait == null || wait is WaitForSeconds);
             Resume(wait => wait is WaitForEndOfFrame);
             Input.buttonsDown.Clear();
-            Time.time += Time.fixedDeltaTime;
+            Time.time += deltaTime;
         }
 
         public static void Run(float seconds)
@@ -49,6 +60,7 @@ namespace UnityEngine
             routines.Clear();
             Input.buttonsDown.Clear();
             Time.time = 0f;
+            fixedTime = 0f;
         }
 
         internal static List<T> Active<T>() where T : Component
@@ -66,7 +78,7 @@ namespace UnityEngine
             if (routine.body.MoveNext())
             {
                 var delay = routine.body.Current as WaitForSeconds;
-                routine.due = Time.time + (delay != null ? delay.seconds : routine.body.Current == null ? Time.fixedDeltaTime : 0f);
+                routine.due = Time.time + (delay != null ? delay.seconds : routine.body.Current == null ? frameTime : 0f);
                 routines.Add(routine);
             }
         }
