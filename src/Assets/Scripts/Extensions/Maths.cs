@@ -60,20 +60,20 @@ public static class Maths
 
     public static List<Vector3> ReorderPointsAccordingToAngle(List<Vector3> originalList, Vector3 origin, Vector3 startAngle)
     {
-        var toSign = new List<KeyValuePair<int, float>>();
+        var indexedAngles = new List<KeyValuePair<int, float>>();
 
         for (int i = 0; i < originalList.Count; i++)
         {
-            toSign.Add(new KeyValuePair<int, float>(i, Angle(startAngle, (originalList[i] - origin))));
+            indexedAngles.Add(new KeyValuePair<int, float>(i, Angle(startAngle, (originalList[i] - origin))));
         }
 
-        toSign.Sort((x, y) => x.Value.CompareTo(y.Value));
+        indexedAngles.Sort((x, y) => x.Value.CompareTo(y.Value));
 
         var reorderedList = new List<Vector3>();
 
         for (int i = 0; i < originalList.Count; i++)
         {
-            reorderedList.Add(originalList[toSign[i].Key]);
+            reorderedList.Add(originalList[indexedAngles[i].Key]);
         }
 
         return reorderedList;
@@ -81,20 +81,20 @@ public static class Maths
 
     public static List<Vector2> ReorderPointsAccordingToAngle(List<Vector2> originalList, Vector2 origin, Vector2 startAngle)
     {
-        var toSign = new List<KeyValuePair<int, float>>();
+        var indexedAngles = new List<KeyValuePair<int, float>>();
 
         for (int i = 0; i < originalList.Count; i++)
         {
-            toSign.Add(new KeyValuePair<int, float>(i, Angle(startAngle, (originalList[i] - origin))));
+            indexedAngles.Add(new KeyValuePair<int, float>(i, Angle(startAngle, (originalList[i] - origin))));
         }
 
-        toSign.Sort((x, y) => x.Value.CompareTo(y.Value));
+        indexedAngles.Sort((x, y) => x.Value.CompareTo(y.Value));
 
         var reorderedList = new List<Vector2>();
 
         for (int i = 0; i < originalList.Count; i++)
         {
-            reorderedList.Add(originalList[toSign[i].Key]);
+            reorderedList.Add(originalList[indexedAngles[i].Key]);
         }
 
         return reorderedList;
@@ -102,20 +102,20 @@ public static class Maths
 
     public static List<GameObject> ReorderPointsAccordingToAngle(List<GameObject> originalList, Vector3 origin, Vector3 startAngle)
     {
-        var toSign = new List<KeyValuePair<int, float>>();
+        var indexedAngles = new List<KeyValuePair<int, float>>();
 
         for (int i = 0; i < originalList.Count; i++)
         {
-            toSign.Add(new KeyValuePair<int, float>(i, Angle(startAngle, (originalList[i].transform.position - origin))));
+            indexedAngles.Add(new KeyValuePair<int, float>(i, Angle(startAngle, (originalList[i].transform.position - origin))));
         }
 
-        toSign.Sort((x, y) => x.Value.CompareTo(y.Value));
+        indexedAngles.Sort((x, y) => x.Value.CompareTo(y.Value));
 
         var reorderedList = new List<GameObject>();
 
         for (int i = 0; i < originalList.Count; i++)
         {
-            reorderedList.Add(originalList[toSign[i].Key]);
+            reorderedList.Add(originalList[indexedAngles[i].Key]);
         }
 
         return reorderedList;
